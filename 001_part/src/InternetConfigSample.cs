@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.IO;
+
+public class InternetConfigSample : MonoBehaviour {
+	void Awake(){
+		if(
+		    string.IsNullOrEmpty (URL) ||
+	   	    string.IsNullOrEmpty (bundleIdentifier) ||
+		    string.IsNullOrEmpty (password) ||
+		    string.IsNullOrEmpty (bundleVersion)  )
+			 Debug.LogError("EMPTY VALUES");
+	}
+
+	// Use this for initialization
+	void Start () {
+		iConfigSetup.URL = URL;
+		iConfigSetup.bundleVersion = bundleVersion;
+		iConfigSetup.bundleIdentifier = bundleIdentifier;
+		iConfigSetup.password = password;
+		iConfig = new InternetConfig (iConfigSetup);
+	}
+	
+	public string URL = "http://demo.studio.example/cowboy/index.php";
+	public string bundleIdentifier = "com.example.cowboy";
+	public string bundleVersion = "1.0";
+	public string password = "YOUR_CONFIG_PASSWORD";
+
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+	Rect btn1 = new Rect (10, 10, 100, 50);
+	Rect box1 = new Rect (5, 80, 600, 400);
+	string  txtResult = string.Empty;
+	void OnGUI(){
+		if (GUI.Button (btn1, "Read Config"))
+			StartCoroutine ( iConfig.GetConfig ());
+		if (iConfig.isDone) {
+			GUI.Box(box1,new StreamReader(iConfig.config).ReadToEnd ());
+		}
+	}
+
+	InternetConfig iConfig;
+	InternetConfigSetup iConfigSetup;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Placeholder component with empty Start and Update.
+/// </summary>
+public class Re : MonoBehaviour 
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+	    
+    }
+    
+    // Update is called once per frame
+    void Update ()
+    {
+	    
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Renderer))]
+public class TextureLang : MonoBehaviour {
+
+	public static string language = null;
+	
+	public static void setLanguage(string lang){
+		language = lang;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		
+		if(language != null){
+			
+			Texture2D tex = renderer.material.mainTexture as Texture2D;
+			
+			if(tex != null){
+				// Loads Resources/Languages/<language>/<texture name>. If that file is missing,
+				// the original texture is kept.
+				string cScript = "Languages/" + language+"/"+tex.name ;
+                Texture auxText = (Texture)Resources.Load(cScript, typeof(Texture));
+                if(auxText != null)
+                    renderer.material.mainTexture = auxText;
+			}
+		}
+		
+		
+	}
+	
+}
