@@ -32,11 +32,11 @@ public class Powerup : MonoBehaviour {
 		scale = transform.localScale;
 		sharedMat = renderer.sharedMaterial;
 		
-		if(ThemeManager.getCurrentDragon() == Dragons.NORMAL)
+		if(ThemeManager.getCurrentDragon() == DragonsTypes.NormalDragon)
 		{ 
 			powerupName = PowerupNormalDragonName; 
 		}
-		else  // ThemeManager.getCurrentDragon() == Dragons.WATER
+		else  // ThemeManager.getCurrentDragon() == DragonsTypes.WaterDragon
 		{
 			// Any dragon other than NORMAL uses the water dragon token.
 			powerupName = PowerupWaterDragonName;

@@ -1,0 +1,12 @@
+// Stand-in for Unity's Ray: an origin and a unit direction.
+namespace UnityEngine {
+    public struct Ray {
+        public Vector3 origin, direction;
+
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+
+        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+
+        public override string ToString() { return "Origin: " + origin + ", Dir: " + direction; }
+    }
+}

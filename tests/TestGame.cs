@@ -1,0 +1,75 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Puts the engine and the game's static state back to a fresh install before each test, and
+/// starts the example's scenes the way the program does.
+/// </summary>
+public abstract class TestGame : IDisposable
+{
+    protected TestGame()
+    {
+        EngineHost.Reset();
+        Input.HostReset();
+        PlayerPrefs.HostPath = null;
+        PlayerPrefs.DeleteAll();
+        Screen.orientation = ScreenOrientation.Portrait;
+        Score.Reset();
+        Time.timeScale = 1;
+        SetStatic(typeof(ThemeManager), "_instance", null);
+        SetStatic(typeof(MainMenu), "newSession", true);
+        SetStatic(typeof(GameCenter), "loginSuccess", false);
+        SetStatic(typeof(Analytics), "isInitialized", false);
+        TextManager.LoadLanguage("English");
+        TextLang.setLanguage(null);
+        TextureLang.setLanguage(null);
+        AudioManager.Unmute();
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+    }
+
+    protected static void SetStatic(Type type, string field, object value)
+    {
+        type.GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+    }
+
+    /// <summary>
+    /// Registers the example's scenes and loads Splash, as the program's start does.
+    /// </summary>
+    protected static void StartGame()
+    {
+        Program.Start();
+    }
+
+    protected static void Frames(int count)
+    {
+        EngineHost.Step(count);
+    }
+
+    protected static void Run(params string[] commands)
+    {
+        foreach (string command in commands) Program.Run(command);
+    }
+
+    /// <summary>
+    /// Runs frames until the named scene is loaded, at most the given count.
+    /// </summary>
+    protected static void FramesUntilScene(string scene, int most = 600)
+    {
+        for (int i = 0; i < most && Application.loadedLevelName != scene; i++) EngineHost.Step(1);
+    }
+
+    protected static T Find<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
+    }
+
+    protected static string TextOf(string name)
+    {
+        return GameObject.Find(name).GetComponentInChildren<TextMesh>().text;
+    }
+}
