@@ -29,8 +29,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The layer matrix: fire passes the dragon, its shield and the power-ups; the shield passes
-    /// the buildings.
+    /// The layer matrix: fire passes the dragon and its shield, the shield passes the buildings,
+    /// and the power-ups meet only the dragon.
     /// </summary>
     static void Layers()
     {
@@ -41,9 +41,10 @@ public static partial class Scenes
         {
             Physics.IgnoreLayerCollision(flame, dragon, true);
             Physics.IgnoreLayerCollision(flame, shield, true);
-            Physics.IgnoreLayerCollision(flame, powerup, true);
         }
         Physics.IgnoreLayerCollision(shield, building, true);
+        for (int layer = 0; layer < 32; layer++)
+            Physics.IgnoreLayerCollision(powerup, layer, layer != dragon);
         LayerMask.NameToLayer("Button");
     }
 
