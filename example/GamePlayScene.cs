@@ -263,11 +263,11 @@ public static partial class Scenes
     {
         Build.MainCamera(-4);
         ThemeMaterialsObject();
-        var dragon = Dragon();
-
+        // The hint starts before the dragon, which asks it whether play may start.
         var message = Build.Obj("Message", null, 0, 2);
         var hint = message.AddComponent<Hint>();
         hint.helpText = message.Text("");
+        var dragon = Dragon();
 
         var controllerObject = Build.Obj("Controller");
         var controller = controllerObject.AddComponent<Controller>();

@@ -286,4 +286,130 @@ public class GamePlayTests : TestGame
         Frames(30 * 8);
         Assert.StartsWith(theme.ToString(), Spawned<Building>("House").Last().renderer.sharedMaterial.name);
     }
+
+    [Fact]
+    public void PropsStartAtTheirDelaysAndStepSidewaysByTheFixedDistance()
+    {
+        ToGamePlay();
+        Untouchable();
+        float start = Field<float>(Controller, "initialTime"), firstTree = -1, firstHouse = -1, firstTower = -1;
+        float lastX = Field<float>(Controller, "lastX");
+        for (int i = 0; i < 30 * 7; i++)
+        {
+            Frames(1);
+            if (firstTree < 0 && Spawned<Building>("Tree").Length + Spawned<Building>("Pine").Length > 0) firstTree = Time.time - start;
+            if (firstHouse < 0 && Spawned<Building>("House").Length > 0) firstHouse = Time.time - start;
+            if (firstTower < 0 && Spawned<Tower>("Tower").Length > 0) firstTower = Time.time - start;
+            float x = Field<float>(Controller, "lastX");
+            if (x == lastX) continue;
+            Assert.InRange(Mathf.Abs(x), 0.1f, 1f);
+            // Whole steps of 2 * 0.38194445 (one a prop, and again past the gap around 0),
+            // wrapped into -1..1.
+            float step = ((x - lastX) % 2 + 2) % 2;
+            Assert.Contains(Enumerable.Range(1, 5), k => Mathf.Abs((k * 0.7638889f) % 2 - step) < 1e-3f);
+            lastX = x;
+        }
+        Assert.InRange(firstTree, 0, 0.2f);
+        Assert.InRange(firstHouse, 1, 1.2f);
+        Assert.InRange(firstTower, 5, 5.2f);
+    }
+
+    [Fact]
+    public void FirstPlayTeachesFlyingThenFiringAndLaterPlaysShowTheControls()
+    {
+        ToGamePlay(true);
+        Assert.Equal("Learn to fly:\nTilt the device\nto move around", TextOf("Message"));
+        Frames(30 * 6);
+        Assert.Equal(0, Score.Get());
+        Assert.Empty(Spawned<Building>("Tree"));
+        Run("mouse 640 480", "frames 3");
+        Assert.Equal("Good!\nNow touch the\nscreen to fire!", TextOf("Message"));
+        Run("down", "frames 2", "up", "frames 1");
+        Assert.Equal("Excellent!\nNow prepare to\nAttack!", TextOf("Message"));
+        Assert.True(Find<Hint>().AllowStart);
+        Frames(30 * 7);
+        Assert.Null(GameObject.Find("Message"));
+        Assert.False(FirstOpenDetector.NeedHelp);
+        Assert.True(Score.Get() > 0);
+
+        Run("load GamePlay", "frames 2");
+        Assert.Equal("Tilt to fly\nTouch the screen\nto fire!", TextOf("Message"));
+        Assert.True(Find<Hint>().AllowStart);
+    }
+
+    [Fact]
+    public void PauseFreezesTimeAndMutesThenResumeRetryAndQuitWork()
+    {
+        ToGamePlay();
+        Untouchable();
+        Frames(30 * 3);
+        Assert.Contains("Button [550.4,28.8,76.8,76.8] ", GUI.HostDrawn);
+        Run("tap 588 892");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(AudioListener.pause);
+        var tree = Spawned<Building>("Tree").Concat(Spawned<Building>("Pine")).First();
+        float time = Time.time, z = tree.transform.position.z;
+        int points = Score.Get();
+        Frames(30);
+        Assert.Equal(time, Time.time);
+        Assert.Equal(z, tree.transform.position.z);
+        Assert.Equal(points, Score.Get());
+        Assert.Contains(GUI.HostDrawn, d => d.StartsWith("DrawTexture") && d.EndsWith(" retry"));
+
+        Run("tap 320 576", "frames 2");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(AudioListener.pause);
+        Assert.True(Time.time > time);
+
+        Run("pause", "frames 1");
+        Assert.Equal(0, Time.timeScale);
+        Run("tap 464 384", "frames 2");
+        Assert.Equal("GamePlay", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, Score.Get());
+
+        Run("pause", "frames 1", "tap 176 384", "frames 2");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    static string Wav(float amplitude)
+    {
+        string file = System.IO.Path.GetTempFileName();
+        int rate = 8000, count = rate * 6;
+        using (var writer = new System.IO.BinaryWriter(System.IO.File.Create(file)))
+        {
+            writer.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
+            writer.Write(36 + count * 2);
+            writer.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+            writer.Write(16); writer.Write((short)1); writer.Write((short)1);
+            writer.Write(rate); writer.Write(rate * 2); writer.Write((short)2); writer.Write((short)16);
+            writer.Write(System.Text.Encoding.ASCII.GetBytes("data"));
+            writer.Write(count * 2);
+            for (int i = 0; i < count; i++) writer.Write((short)((i / 20 % 2 == 0 ? 1 : -1) * amplitude * 32767));
+        }
+        return file;
+    }
+
+    [Theory]
+    [InlineData(0.6f, true)]
+    [InlineData(0.001f, false)]
+    public void ABlowIntoTheMicrophoneFiresWhenTheMicOptionIsOn(float amplitude, bool fires)
+    {
+        string file = Wav(amplitude);
+        try
+        {
+            System.Environment.SetEnvironmentVariable("GAME_MIC_WAV", file);
+            Options.EnableMic();
+            ToGamePlay();
+            Untouchable();
+            Frames(30 * 3);
+            Assert.Equal(fires, Object.FindObjectsOfType(typeof(FireProjectile)).Length > 0);
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("GAME_MIC_WAV", null);
+            System.IO.File.Delete(file);
+        }
+    }
 }
