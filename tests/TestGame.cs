@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -68,8 +69,20 @@ public abstract class TestGame : IDisposable
         return UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
     }
 
-    protected static string TextOf(string name)
+    /// <summary>
+    /// The object at a path of names ("Rank 1/Points"), as Unity's GameObject.Find takes it.
+    /// </summary>
+    protected static GameObject At(string path)
     {
-        return GameObject.Find(name).GetComponentInChildren<TextMesh>().text;
+        string[] names = path.Split('/');
+        Transform found = GameObject.Find(names[0]).transform;
+        for (int i = 1; i < names.Length; i++)
+            found = Enumerable.Range(0, found.childCount).Select(found.GetChild).First(c => c.name == names[i]);
+        return found.gameObject;
+    }
+
+    protected static string TextOf(string path)
+    {
+        return At(path).GetComponentInChildren<TextMesh>().text;
     }
 }
