@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes
 {
+    public const string ConfigPassword = "config-password";
+
     public static string ServerAddress
     {
         get { return "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "8080") + "/"; }
@@ -70,7 +72,7 @@ public static partial class Scenes
         var sample = Build.Obj("InternetConfig").AddComponent<InternetConfigSample>();
         sample.URL = ServerAddress + "config";
         sample.bundleIdentifier = "com.example.riverdragon";
-        sample.password = Environment.GetEnvironmentVariable("GAME_CONFIG_PASSWORD") ?? "config-password";
+        sample.password = ConfigPassword;
     }
 
     static void WWWText()

@@ -39,8 +39,22 @@ public static class Program
         Social.HostUserName = Setting("GAME_USER");
         if (Setting("GAME_LANGUAGE") != null)
             EngineHost.SystemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), Setting("GAME_LANGUAGE"), true);
+        if (Setting("GAME_SERVER_PORT") != null)
+            StartServer(int.Parse(Setting("GAME_SERVER_PORT")));
         Scenes.Register();
         EngineHost.LoadNow("Splash");
+    }
+
+    /// <summary>
+    /// The server stand-in on this machine, serving example/server; the game's gift data address
+    /// (the "ServerURL" preference) points at it.
+    /// </summary>
+    static void StartServer(int port)
+    {
+        string folder = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server");
+        StandInServer.Start(port, Scenes.ConfigPassword, "YOUR_VERIFICATION_SALT",
+            System.IO.Path.Combine(folder, "config.txt"), System.IO.Path.Combine(folder, "files"));
+        Rank.SetServerURL(Scenes.ServerAddress + "gift.txt");
     }
 
     /// <summary>
@@ -133,7 +147,7 @@ public static class Program
                 text.AppendLine("text " + PathOf(o.transform) + ": " + mesh.text.Replace("\n", "|"));
         }
         foreach (string drawn in GUI.HostDrawn)
-            text.AppendLine("gui " + drawn);
+            text.AppendLine("gui " + drawn.Replace("\0", "").Replace("\n", "|"));
         return text.ToString();
     }
 }

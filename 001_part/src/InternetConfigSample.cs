@@ -37,7 +37,10 @@ public class InternetConfigSample : MonoBehaviour {
 		if (GUI.Button (btn1, "Read Config"))
 			StartCoroutine ( iConfig.GetConfig ());
 		if (iConfig.isDone) {
-			GUI.Box(box1,new StreamReader(iConfig.config).ReadToEnd ());
+			// The stream reads once; later frames show the text kept from the first read.
+			if (txtResult == string.Empty)
+				txtResult = new StreamReader(iConfig.config).ReadToEnd ();
+			GUI.Box(box1,txtResult);
 		}
 	}
 

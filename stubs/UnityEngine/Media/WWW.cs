@@ -1,10 +1,10 @@
 // Stand-in for Unity's WWW and WWWForm: a real HTTP GET, or a form POST
-// (application/x-www-form-urlencoded), run on a worker thread.
+// (application/x-www-form-urlencoded). The request is made at once, so it is done before the
+// next frame, as a fast local answer would be under Unity's real-time frames.
 using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text;
-using System.Threading;
 
 namespace UnityEngine {
     public class WWWForm {
@@ -14,7 +14,7 @@ namespace UnityEngine {
     }
 
     public class WWW : IDisposable {
-        volatile bool done;
+        bool done;
         string failure;
         byte[] body;
 
@@ -22,7 +22,7 @@ namespace UnityEngine {
 
         public WWW(string url, WWWForm form) {
             this.url = url;
-            ThreadPool.QueueUserWorkItem(_ => Fetch(form));
+            Fetch(form);
         }
 
         public string url { get; private set; }
