@@ -60,7 +60,7 @@ public static class Build
 
     public static Texture2D Tex(string name)
     {
-        return new Texture2D(4, 4) { name = name };
+        return new Texture2D(1, 1) { name = name };
     }
 
     /// <summary>

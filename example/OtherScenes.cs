@@ -46,6 +46,8 @@ public static partial class Scenes
         store.NoInternetMessage = warning;
         Build.Button("Website", 0, 1).AddComponent<OpenURLButton>().url = "http://www.studio.example/";
         Build.Button("Partner game", 0, 0).AddComponent<ObnoNexBehaviour>();
+        foreach (string name in new[] { "Store page", "Website", "Partner game" })
+            GameObject.Find(name).AddComponent<ButtonColor>().colorPressed = Color.gray;
         BackButton();
     }
 

@@ -92,7 +92,7 @@ public static partial class Scenes
         starter.appIdAndroid = "ADCOLONY_APP_ID";
         starter.zoneStringAndroid = "ADCOLONY_ZONE";
         adColony.AddComponent<AdColonyListener>();
-        Build.Obj("Exit").AddComponent<Exit>();
+        Build.Obj("Back key").AddComponent<Exit>();
         var toMenu = go.AddComponent<GoToMainMenu>();
         toMenu.AdmobAdapterPrefab = adMobPrefab.transform;
         toMenu.SceneName = "MainMenu";

@@ -134,21 +134,14 @@ public class MenuTests : TestGame
     public void BootGoesFromSplashToTheMenuWithTheSavedOrientationAndEachScenesMusic()
     {
         PlayerPrefs.SetInt("Orientation", 1);
-        var output = new System.IO.StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        try
+        string log = Logged(() =>
         {
             StartGame();
             Frames(15);
             Assert.Equal("Splash", Application.loadedLevelName);
             FramesUntilScene("MainMenu", 30);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("<<<<BOOTSTRAP APP>>>>", output.ToString());
+        });
+        Assert.Contains("<<<<BOOTSTRAP APP>>>>", log);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Frames(1);
         Assert.Equal(ScreenOrientation.PortraitUpsideDown, Screen.orientation);

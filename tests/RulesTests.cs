@@ -182,6 +182,9 @@ public class RulesTests : TestGame
         Assert.Equal("Música LIGADA", TextManager.GetText("Music ON"));
         Assert.Equal("Excelente!\nAgora prepare-se\npara atacar!", TextManager.GetText("Excellent!\\nNow prepare to\\nAttack!"));
         Assert.Equal("no such\ntext", TextManager.GetText("no such\\ntext"));
+        TextManager.setDebug(true);
+        Assert.Contains("no such", Logged(() => TextManager.GetText("no such")));
+        TextManager.setDebug(false);
         TextManager.LoadLanguage("English");
         Assert.Equal("Music ON", TextManager.GetText("Music ON"));
     }

@@ -64,6 +64,33 @@ public abstract class TestGame : IDisposable
         for (int i = 0; i < most && Application.loadedLevelName != scene; i++) EngineHost.Step(1);
     }
 
+    /// <summary>
+    /// What the game wrote to the console while the commands ran.
+    /// </summary>
+    protected static string Logged(Action action)
+    {
+        var output = new System.IO.StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    protected static string Logged(params string[] commands)
+    {
+        return Logged(() => Run(commands));
+    }
+
+    /// <summary>
+    /// The screen point of the named object's collider, as "mouse X Y".
+    /// </summary>
+    protected static string MouseOn(string name)
+    {
+        Vector3 point = Camera.main.WorldToScreenPoint(GameObject.Find(name).collider.bounds.center);
+        return "mouse " + point.x + " " + point.y;
+    }
+
     protected static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
