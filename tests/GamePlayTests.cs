@@ -101,6 +101,10 @@ public class GamePlayTests : TestGame
         Assert.Equal(0.4f, Dragon.transform.position.x, 3);
         Run("mouse 0 480", "frames 30");
         Assert.Equal(-0.4f, Dragon.transform.position.x, 3);
+        Dragon.useArrows = true;
+        Run("key RightArrow 6");
+        Assert.Equal(-0.2f, Dragon.transform.position.x, 3);
+        Dragon.useArrows = false;
 
         var house = Before<Building>("House", 1);
         int points = Score.Get();

@@ -143,6 +143,21 @@ public class RulesTests : TestGame
     }
 
     [Fact]
+    public void TheServerIsDueUntilARefreshIsScheduledAndAgainOnceItPassed()
+    {
+        Assert.True(Rank.ShouldRefreshServer());
+        Rank.ResetTimeServerRefresh();
+        Assert.True(Rank.ShouldRefreshServer());
+        Rank.SetTimeServerRefresh(1);
+        Assert.False(Rank.ShouldRefreshServer());
+        Rank.SetTimeServerRefresh(-1);
+        Assert.True(Rank.ShouldRefreshServer());
+        PlayerPrefs.SetFloat("TimeRefreshInterval", 2);
+        Rank.ResetTimeServerRefresh();
+        Assert.False(Rank.ShouldRefreshServer());
+    }
+
+    [Fact]
     public void MuteOptionsSurviveARestartAndPauseMutingLeavesThem()
     {
         string file = System.IO.Path.GetTempFileName();
