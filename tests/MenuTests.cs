@@ -15,6 +15,14 @@ public class MenuTests : TestGame
     static void ToGameOver(int points)
     {
         GamePlayTests.ToGamePlay();
+        Die(points);
+    }
+
+    /// <summary>
+    /// The run in GamePlay scores the given points above its time points, then dies.
+    /// </summary>
+    static void Die(int points)
+    {
         Score.Add("Points", points);
         Find<Dragon>().SendMessage("Hit", 1000f);
         FramesUntilScene("GameOver");
@@ -36,9 +44,7 @@ public class MenuTests : TestGame
 
         Run("tap Retry");
         FramesUntilScene("GamePlay");
-        Find<Dragon>().SendMessage("Hit", 1000f);
-        FramesUntilScene("GameOver");
-        Frames(2);
+        Die(0);
         Assert.Equal(1, Score.Get("Rank"));
         Assert.Equal(score, SaveHighestScore.getHighestScore(DragonsTypes.NormalDragon));
     }
@@ -71,10 +77,7 @@ public class MenuTests : TestGame
             Assert.True(GameCenter.loginSuccess);
             Run("tap Retry");
             FramesUntilScene("GamePlay");
-            Score.Add("Points", 100);
-            Find<Dragon>().SendMessage("Hit", 1000f);
-            FramesUntilScene("GameOver");
-            Frames(2);
+            Die(100);
             Assert.Equal("Ada", TextOf("Rank 1/Player"));
             Assert.Equal("Ada", Rank.GetName(0));
         }
