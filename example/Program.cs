@@ -83,6 +83,9 @@ public static class Program
                 Input.HostSetKey(key, false);
                 break;
             case "type": TouchScreenKeyboard.HostType(rest); break;
+            case "answer":
+                if (!EtceteraAndroid.HostAnswer(rest)) Console.WriteLine("no open alert with a button " + rest);
+                break;
             case "offline": EngineHost.Offline = true; break;
             case "online": EngineHost.Offline = false; break;
             case "pause": EngineHost.SendToAll("OnApplicationPause", true); break;

@@ -97,7 +97,8 @@ public class MenuJobsTests : TestGame
         Assert.Equal("tap", GameObject.Find("AudioManager").GetComponents<AudioSource>()[1].clip.name);
         Run(MouseOn("Exit"), "frames 1");
         Assert.Equal(original, label.color);
-        Assert.Contains(PluginLog.Calls, c => c.Contains("showAlert Mail not available"));
+        Assert.Contains(PluginLog.Calls, c => c.StartsWith("[Etcetera] showEmailComposer feedback@studio.example Feedback - Dragon Raid: Leave your comment here:")
+            && c.EndsWith(SystemInfo.operatingSystem + "\n" + SystemInfo.deviceModel));
         Assert.DoesNotContain(PluginLog.Calls, c => c.Contains("Do You want exit?"));
         Run("up", "frames 1");
         Assert.Contains(PluginLog.Calls, c => c.Contains("showAlert Notification: Do You want exit?"));
@@ -211,12 +212,17 @@ public class MenuJobsTests : TestGame
     }
 
     [Fact]
-    public void TheBackKeyAsksToExitInTheMenuAndReturnsToItElsewhere()
+    public void TheBackKeyAsksToExitInTheMenuQuitsOnYesAndReturnsToTheMenuElsewhere()
     {
         ToMainMenu();
         Run("key Escape 1");
         Assert.Contains(PluginLog.Calls, c => c.Contains("showAlert Notification: Do You want exit? [Yes|No]"));
         Assert.Equal(1, PlayerPrefs.GetInt("openExitAlert"));
+        Run("answer No", "frames 1");
+        Assert.Equal(0, PlayerPrefs.GetInt("openExitAlert"));
+        Assert.False(EngineHost.QuitRequested);
+        Run("key Escape 1", "answer Yes");
+        Assert.True(EngineHost.QuitRequested);
         Run("load Ranking", "frames 2", "key Escape 1", "frames 1");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         FirstOpenDetector.NeedHelp = false;
@@ -225,13 +231,18 @@ public class MenuJobsTests : TestGame
     }
 
     [Fact]
-    public void GameCenterSignsInOnlyWithAUserThenShowsTheLeaderboard()
+    public void GameCenterSignsInOnlyWithAUserReportsTheHighScoresThenShowsTheLeaderboard()
     {
         StartGame();
-        Run("load GameOver", "frames 2", "tap Game Center");
+        SaveHighestScore.setDragonHighscore(DragonsTypes.NormalDragon, 65);
+        Run("frames 2", "load GameOver", "frames 2");
+        Assert.DoesNotContain("ReportScore", Logged("tap Game Center"));
         Assert.False(GameCenter.loginSuccess);
         Social.HostUserName = "Ada";
-        Run("tap Game Center");
+        string reported = Logged("tap Game Center");
+        Assert.Contains("Social: ReportScore normaldragon 65 (best 65)", reported);
+        Assert.Contains("Social: ReportScore waterdragon 0 (best 0)", reported);
+        Assert.Contains("Successfully reported score on normaldragon", reported);
         Assert.True(GameCenter.loginSuccess);
         Assert.Equal("Ada", GameCenter.userLogin);
         Assert.Contains("Social: ShowLeaderboardUI", Logged("tap Game Center"));

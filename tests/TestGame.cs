@@ -22,6 +22,9 @@ public abstract class TestGame : IDisposable
         SetStatic(typeof(MainMenu), "newSession", true);
         SetStatic(typeof(GameCenter), "loginSuccess", false);
         SetStatic(typeof(Analytics), "isInitialized", false);
+        Prime31.EtceteraAndroidManager.alertButtonClickedEvent = null;
+        EtceteraAndroid.HostOpenAlert = null;
+        Social.HostScores.Clear();
         TextManager.LoadLanguage("English");
         TextLang.setLanguage(null);
         TextureLang.setLanguage(null);

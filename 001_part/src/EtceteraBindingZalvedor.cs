@@ -94,6 +94,7 @@ public class EtceteraBindingZalvedor : MonoBehaviour
 			break;
         
 		case PlataformTarget.ANDROID:	
+			EtceteraAndroid.showEmailComposer (toAddress, subject, body, isHTML);
 			break;
 		}
 	}
@@ -109,11 +110,11 @@ public class EtceteraBindingZalvedor : MonoBehaviour
 			break;
         
 		case PlataformTarget.ANDROID:	
-	            
-			break;
+			// Android's composer is a system intent, so there is nothing to ask.
+			return true;
 		}
         
-		// Every branch breaks, so this always returns false.
+		// iOS and the editor have no mail.
 		return false;
         
 	}

@@ -9,6 +9,17 @@ public class Exit : MonoBehaviour {
 	void Start () {
 
 		DontDestroyOnLoad(gameObject);
+		Prime31.EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClicked;
+	}
+	
+	// The answer to the question OnTouchExit asked: "Yes" quits, "No" goes on.
+	void OnAlertButtonClicked(string button)
+	{
+		if(PlayerPrefs.GetInt("openExitAlert") != 1)
+			return;
+		PlayerPrefs.SetInt("openExitAlert", 0);
+		if(button == "Yes")
+			Application.Quit();
 	}
 	
 	// Update is called once per frame

@@ -71,7 +71,7 @@ public class GameCenter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns silently before sign-in. Only the editor acts after that, by logging.
+	/// Returns silently before sign-in. After that the devices report to Social, the editor only logs.
 	/// </summary>
 	public static void ReportScore (int score, string LeaderboardId)
 	{
@@ -86,11 +86,14 @@ public class GameCenter : MonoBehaviour
 		case PlataformTarget.IOS:
 	
 			
-			break;
-			
 		case PlataformTarget.ANDROID:
-
-			
+			Social.ReportScore (score, LeaderboardId, (bool result) => {
+				if (result) {
+					Debug.Log ("Successfully reported score on " + LeaderboardId);
+				} else {
+					Debug.Log ("Failed to report score");
+				}
+			});
 			break;
 			
 			

@@ -1,6 +1,8 @@
 // Stand-in for Unity's Social API (the platform sign-in service): sign-in succeeds with the user
-// name the host sets (HostUserName) and fails without one; the leaderboard and reports only log.
+// name the host sets (HostUserName) and fails without one; scores are kept per user and board,
+// the leaderboard and achievements only log.
 using System;
+using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms {
@@ -30,6 +32,23 @@ namespace UnityEngine {
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) {
             Debug.Log("Social: ReportProgress " + achievementID + " " + progress);
             if (callback != null) callback(true);
+        }
+
+        /// <summary>The best score reported on each "user/board".</summary>
+        public static readonly Dictionary<string, long> HostScores = new Dictionary<string, long>();
+
+        // Refused (false) when nobody is signed in.
+        public static void ReportScore(long score, string board, Action<bool> callback) {
+            bool signedIn = user.authenticated;
+            if (signedIn) {
+                string key = user.userName + "/" + board;
+                long best;
+                HostScores[key] = HostScores.TryGetValue(key, out best) ? Math.Max(best, score) : score;
+                Debug.Log("Social: ReportScore " + board + " " + score + " (best " + HostScores[key] + ")");
+            } else {
+                Debug.Log("Social: ReportScore " + board + " refused, nobody signed in");
+            }
+            if (callback != null) callback(signedIn);
         }
 
         class LocalUser : ILocalUser {
