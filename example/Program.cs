@@ -130,7 +130,8 @@ public static class Program
     }
 
     /// <summary>
-    /// What the screen would show: the scene, the Score counters, the active texts and the GUI.
+    /// What the screen would show: the scene, the Score counters, the dragon's place, life and
+    /// theme, where each prop and projectile is, the active texts and the GUI.
     /// </summary>
     public static string Show()
     {
@@ -141,8 +142,17 @@ public static class Program
         var active = EngineHost.SceneObjects().Where(o => o.activeInHierarchy).ToList();
         text.AppendLine("objects: " + string.Join(", ", active.Where(o => o.transform.parent == null)
             .GroupBy(o => o.name).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key)));
-        text.AppendLine("props: " + string.Join(", ", active.Where(o => o.GetComponent<Prop>() != null && o.transform.parent != null)
-            .GroupBy(o => o.name).Select(g => g.Key + " x" + g.Count())));
+        var dragon = UnityEngine.Object.FindObjectOfType(typeof(Dragon)) as Dragon;
+        var meter = UnityEngine.Object.FindObjectOfType(typeof(LifeMeter)) as LifeMeter;
+        if (dragon != null && meter != null)
+            text.AppendLine("dragon: x " + dragon.transform.position.x.ToString("0.00")
+                + " life " + (meter.transform.localScale.y * 100).ToString("0") + "% theme " + ThemeManager.getCurrentTheme());
+        // Parked props (their Prop off) and projectiles under the river or behind the camera are out
+        // of sight.
+        text.AppendLine("props (x,z): " + string.Join(", ", active.Where(o => o.GetComponent<Prop>() != null && o.GetComponent<Prop>().enabled
+                && o.transform.parent != null && o.transform.parent.name == "Props" || o.transform.position.y > -0.5f
+                && o.transform.position.z > Camera.main.transform.position.z && (o.GetComponent<ArrowProjectile>() != null || o.GetComponent<SpikeBallProjectile>() != null || o.GetComponent<RockProjectile>() != null))
+            .Select(o => o.name.Replace("(Clone)", "") + " " + o.transform.position.x.ToString("0.00") + "," + o.transform.position.z.ToString("0.0"))));
         foreach (var o in active)
         {
             var mesh = o.GetComponent<TextMesh>();

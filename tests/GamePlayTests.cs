@@ -127,13 +127,16 @@ public class GamePlayTests : TestGame
         Frames(45);
         Assert.Equal(0.8f, Dragon.GetHPPercent(), 3);
         Assert.Equal(0.8f, Find<LifeMeter>().transform.localScale.y, 3);
+        Assert.Equal(0, Score.Get("Reason"));
 
         Before<Catapult>("Catapult", 3.2f);
         Frames(60);
         Assert.Equal(0.8f - 1f / 3, Dragon.GetHPPercent(), 3);
+        Assert.Equal(1, Score.Get("Reason"));
 
         PluginLog.Calls.Clear();
         Dragon.SendMessage("Hit", 100f);
+        Dragon.SendMessage("HitRock");
         Frames(5);
         Assert.True(Dragon.dead);
         Assert.True(Dragon.NormalDragonMesh.animation.IsPlaying("Dying"));
@@ -141,6 +144,8 @@ public class GamePlayTests : TestGame
         FramesUntilScene("GameOver", 90);
         Assert.Equal("GameOver", Application.loadedLevelName);
         Assert.Contains(PluginLog.Calls, c => c.StartsWith("[AdMob] Show"));
+        Frames(1);
+        Assert.Contains(PluginLog.Calls, c => c.EndsWith("Stats DeathReason rock 1"));
     }
 
     [Fact]
@@ -254,6 +259,13 @@ public class GamePlayTests : TestGame
         Assert.Equal(Dragon.NormalDragonBlackTexture, Dragon.NormalDragonSkinnedMesh.renderer.material.mainTexture);
         Assert.Equal(1, Score.Get("BlackDragon"));
         Assert.All(Object.FindObjectsOfType(typeof(Building)) as Building[], b => Assert.True(b.points >= 0));
+        var known = Spawned<Building>("House").ToList();
+        Building made = null;
+        for (int i = 0; i < 900 && made == null; i++, Frames(1)) made = Spawned<Building>("House").FirstOrDefault(b => !known.Contains(b));
+        Frames(1);
+        int points = Score.Get();
+        made.SendMessage("Burn", (Texture)null);
+        Assert.Equal(points + 1, Score.Get());
         Assert.Contains(PluginLog.Calls, c => c.Contains("Easter Egg"));
     }
 

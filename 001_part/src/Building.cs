@@ -132,5 +132,8 @@ public class Building : MonoBehaviour
 				points = WaterDragonPoints;
 			break;
 		}
+		// A building made after the black dragon came counts positive, as the others were made.
+		if (Score.Get("BlackDragon") > 0)
+			points = Mathf.Abs(points);
 	}
 }

@@ -221,10 +221,12 @@ public class Dragon : MonoBehaviour {
 			DragonMaterial.color = DragonHitColor;
 		}
 		StartCoroutine("HitReaction");
+		Score.Set("Reason", 0);
 	}
 	void HitRock() {
 		// Each rock costs a third of max health, e.g. about 33.3 per hit with health 100.
 		Hit(health/3);
+		Score.Set("Reason", 1);
 	}
 	
 	IEnumerator HitReaction() {
