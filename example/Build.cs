@@ -114,10 +114,17 @@ public static class Build
         return sender;
     }
 
-    public static T SceneButton<T>(this GameObject button, string nextScene) where T : SurveyButton
+    /// <summary>
+    /// A button to the next scene that logs its tap as page = its scene, label = its name.
+    /// </summary>
+    public static T SceneButton<T>(this GameObject button, string page, string nextScene) where T : SurveyButton
     {
         var survey = button.AddComponent<T>();
         survey.nextScene = nextScene;
+        survey.page = page;
+        survey.category = "Button";
+        survey.action = "Go to " + nextScene;
+        survey.label = button.name;
         return survey;
     }
 

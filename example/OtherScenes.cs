@@ -14,9 +14,9 @@ public static partial class Scenes
         get { return "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "8080") + "/"; }
     }
 
-    static void BackButton()
+    static void BackButton(string page)
     {
-        Build.Button("Back", 0, -4).SceneButton<SurveyButton>("MainMenu").answeredPrefsKey = "BackTapped";
+        TextButton("Back", 0, -4).SceneButton<SurveyButton>(page, "MainMenu").answeredPrefsKey = "BackTapped";
     }
 
     static void Shop()
@@ -29,26 +29,26 @@ public static partial class Scenes
         var store = banner.AddComponent<StoreBanner>();
         store.bannerAppStore = Build.Tex("app store banner");
         store.bannerGooglePlay = Build.Tex("google play banner");
-        var restore = Build.Button("Restore", 0, -2, "Restore purchases");
+        var restore = TextButton("Restore", 0, -2, "Restore purchases");
         var restoreButton = restore.AddComponent<RestorePurchasesButton>();
         restoreButton.ButtonText = restore.transform.GetChild(0).GetComponent<TextMesh>();
         restoreButton.shopController = Build.Obj("ShopController").AddComponent<ShopController>();
-        BackButton();
+        BackButton("Shop");
     }
 
     static void MoreGames()
     {
         Build.MainCamera();
         var warning = NoInternetWarning();
-        var store = Build.Button("Store page", 0, 2).AddComponent<AcessUrlWithClick>();
+        var store = TextButton("Store page", 0, 2).AddComponent<AcessUrlWithClick>();
         store.urlGooglePlay = "market://details?id=com.example.othergame";
         store.urlAppStore = "itms-apps://itunes.example/app/othergame";
         store.NoInternetMessage = warning;
-        Build.Button("Website", 0, 1).AddComponent<OpenURLButton>().url = "http://www.studio.example/";
-        Build.Button("Partner game", 0, 0).AddComponent<ObnoNexBehaviour>();
+        TextButton("Website", 0, 1).AddComponent<OpenURLButton>().url = "http://www.studio.example/";
+        TextButton("Partner game", 0, 0).AddComponent<ObnoNexBehaviour>();
         foreach (string name in new[] { "Store page", "Website", "Partner game" })
             GameObject.Find(name).AddComponent<ButtonColor>().colorPressed = Color.gray;
-        BackButton();
+        BackButton("MoreGames");
     }
 
     static void Survey()
@@ -58,12 +58,10 @@ public static partial class Scenes
         string[] answers = { "Yes", "No" };
         for (int i = 0; i < answers.Length; i++)
         {
-            var answer = Build.Button(answers[i], 0, 1 - i).SceneButton<SurveyButton>("MainMenu");
+            var answer = Build.Button(answers[i], 0, 1 - i).SceneButton<SurveyButton>("Survey", "MainMenu");
             answer.answeredPrefsKey = "SurveyAnswered";
-            answer.page = "Survey";
             answer.category = "Survey";
             answer.action = "Like";
-            answer.label = answers[i];
             answer.transform.GetChild(0).gameObject.AddComponent<TextLang>();
         }
     }
@@ -73,7 +71,7 @@ public static partial class Scenes
         Build.MainCamera();
         var sample = Build.Obj("InternetConfig").AddComponent<InternetConfigSample>();
         sample.URL = ServerAddress + "config";
-        sample.bundleIdentifier = "com.example.riverdragon";
+        sample.bundleIdentifier = "com.example.dragongame";
         sample.password = ConfigPassword;
     }
 
@@ -100,6 +98,8 @@ public static partial class Scenes
         Build.MainCamera();
         var video = Build.Button("Video", 0, 0);
         video.AddComponent<AdColonyLoader>();
+        // The listener (on the AdColony object kept from Splash) hooks the callbacks first.
+        video.Sender(GameObject.Find("AdColony"), "OnVideoShow");
         video.Sender(video, "PerformButtonPressLogic");
         var texture = video.AddComponent<AdColonyButtonTextureAvaibility>();
         texture.avaibleTexture = Build.Tex("video available");

@@ -85,7 +85,7 @@ public static partial class Scenes
         review.minutesBeforePrompt = 60 * 24;
         review.minutesBetweenPrompt = 60 * 24 * 3;
         review.appStoreID_Games = review.appStoreID_Entertainment = "123456789";
-        review.appStoreID_Android = "market://details?id=com.example.riverdragon";
+        review.appStoreID_Android = "market://details?id=com.example.dragongame";
         var adColony = Build.Obj("AdColony");
         var starter = adColony.AddComponent<AdColonyStarter>();
         starter.appVersion = "1.0";
@@ -114,10 +114,19 @@ public static partial class Scenes
         element.leaveRevertEnter = true;
     }
 
-    static GameObject MenuButton(string name, float x, float y, string label = null)
+    /// <summary>
+    /// A button whose label is looked up in the language's texts.
+    /// </summary>
+    static GameObject TextButton(string name, float x, float y, string label = null)
     {
         var button = Build.Button(name, x, y, label);
         button.transform.GetChild(0).gameObject.AddComponent<i18nChangeTextMesh>().text_color = Color.white;
+        return button;
+    }
+
+    static GameObject MenuButton(string name, float x, float y, string label = null)
+    {
+        var button = TextButton(name, x, y, label);
         button.AddComponent<ButtonSound>().sound = Build.Clip("tap");
         Animated(button);
         return button;
@@ -149,7 +158,7 @@ public static partial class Scenes
         var logo = Build.Obj("Logo", null, 0, 3.6f);
         logo.Look("logo").gameObject.AddComponent<TextureLang>();
 
-        MenuButton("Play", 0, 2.8f).SceneButton<SurveyButton>("Opening").answeredPrefsKey = "PlayTapped";
+        MenuButton("Play", 0, 2.8f).SceneButton<SurveyButton>("MainMenu", "Opening").answeredPrefsKey = "PlayTapped";
         MenuButton("Music", -1.3f, 2).AddComponent<MusicButton>();
         MenuButton("Sfx", 1.3f, 2).AddComponent<SfxButton>();
         MenuButton("Mic", -1.3f, 1.2f).AddComponent<MicButton>();
@@ -162,12 +171,12 @@ public static partial class Scenes
         var moreGames = MenuButton("More games", 1.3f, 0.2f);
         moreGames.AddComponent<MainMenuMoreGamesBehavior>().MoreGamesSceneName = "MoreGames";
         moreGames.Sender(moreGames, "ButtonTapped");
-        MenuButton("Ranking", -1.3f, -0.6f).SceneButton<SurveyButton>("Ranking").answeredPrefsKey = "RankingTapped";
+        MenuButton("Ranking", -1.3f, -0.6f).SceneButton<SurveyButton>("MainMenu", "Ranking").answeredPrefsKey = "RankingTapped";
         MenuButton("Feedback", 1.3f, -0.6f).AddComponent<ButtonFeedbackBehaviour>();
         MenuButton("Gift", -1.3f, -1.4f).AddComponent<ButtonGiftBehaviour>();
         MenuButton("Exit", 1.3f, -1.4f).AddComponent<ButtonExit>();
         var survey = MenuButton("Survey", 0, -2.2f);
-        survey.SceneButton<SurveyButton>("Survey").answeredPrefsKey = "SurveyOpened";
+        survey.SceneButton<SurveyButton>("MainMenu", "Survey").answeredPrefsKey = "SurveyOpened";
         survey.AddComponent<PrefDependent>().key = "SurveyAnswered";
         var gameCenter = MenuButton("Game Center", 0, -3);
         menu.AddComponent<MainMenu>().GameCenterButton = gameCenter;
@@ -182,7 +191,7 @@ public static partial class Scenes
         animation.AddClip(animation.clip, "intro");
         animation.playAutomatically = true;
         cinematic.AddComponent<Cinematic>();
-        Build.Button("Skip", 0, -4).Sender(cinematic, "Complete");
+        TextButton("Skip", 0, -4).Sender(cinematic, "Complete");
     }
 
     /// <summary>
@@ -213,24 +222,24 @@ public static partial class Scenes
         Build.MainCamera();
         Build.Obj("GameOver").AddComponent<GameOver>();
         RankRows(true);
-        Build.Button("Clear", -1.3f, -3.2f, "Clear ranking").AddComponent<ClearRankButton>();
+        TextButton("Clear", -1.3f, -3.2f, "Clear ranking").AddComponent<ClearRankButton>();
         var choice = Build.Obj("ShopOrMoreGames").AddComponent<GameOverButtonShopOrMoreGamesBehavior>();
         choice.ShopSceneName = "Shop";
         choice.MoreGamesSceneName = "MoreGames";
-        choice.ShopButton = Build.Button("Shop", 1.3f, -3.2f);
+        choice.ShopButton = TextButton("Shop", 1.3f, -3.2f);
         choice.ShopButton.Sender(choice.gameObject, "GoToShop");
-        choice.MoreGamesButton = Build.Button("More games", 1.3f, -3.2f);
+        choice.MoreGamesButton = TextButton("More games", 1.3f, -3.2f);
         choice.MoreGamesButton.Sender(choice.gameObject, "GoToMoreGames");
-        Build.Button("Retry", -1.3f, -4).SceneButton<SurveyButton>("GamePlay").answeredPrefsKey = "RetryTapped";
-        Build.Button("Menu", 1.3f, -4).SceneButton<SurveyButton>("MainMenu").answeredPrefsKey = "MenuTapped";
+        TextButton("Retry", -1.3f, -4).SceneButton<SurveyButton>("GameOver", "GamePlay").answeredPrefsKey = "RetryTapped";
+        TextButton("Menu", 1.3f, -4).SceneButton<SurveyButton>("GameOver", "MainMenu").answeredPrefsKey = "MenuTapped";
         var gameCenter = Build.Obj("GameCenter").AddComponent<GameCenter>();
-        Build.Button("Game Center", 0, 4).Sender(gameCenter.gameObject, "CallGameCenter");
+        TextButton("Game Center", 0, 4).Sender(gameCenter.gameObject, "CallGameCenter");
     }
 
     static void Ranking()
     {
         Build.MainCamera();
         RankRows(false);
-        Build.Button("Back", 0, -4).SceneButton<SurveyButton>("MainMenu").answeredPrefsKey = "BackTapped";
+        BackButton("Ranking");
     }
 }

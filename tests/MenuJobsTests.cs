@@ -83,6 +83,8 @@ public class MenuJobsTests : TestGame
         Run("load GamePlay", "frames 2");
         Assert.Equal(hint, TextOf("Message"));
         Assert.Equal(language == "Portuguese" ? "Escudo" : "Shield", TextManager.GetText("Shield"));
+        Run("load GameOver", "frames 2");
+        Assert.Equal(language == "Portuguese" ? "Jogar de novo" : "Retry", TextOf("Retry/Label"));
     }
 
     [Fact]
@@ -181,20 +183,22 @@ public class MenuJobsTests : TestGame
     }
 
     [Fact]
-    public void TheGiftButtonStaysOnceTheServerAnsweredWithData()
+    public void TheGiftButtonStaysOnceTheServerAnsweredWithDataUntilTheNextRefreshIsDue()
     {
         WithServer(() =>
         {
             ToMainMenu();
             Assert.Null(GameObject.Find("Gift"));
             Assert.True(ZalvedorServerManager.isConnected && ZalvedorServerManager.hasData);
+            Assert.InRange(DateTime.Parse(PlayerPrefs.GetString("TimeRefresh")), DateTime.Now.AddHours(23.9), DateTime.Now.AddHours(24));
             Run("load MainMenu", "frames 2");
             Run("tap Gift");
             Assert.Contains(PluginLog.Calls, c => c == "[Flurry] logEvent ClickGift");
+            ZalvedorServerManager.isConnected = false;
+            Run("load MainMenu", "frames 2");
+            Assert.Null(GameObject.Find("Gift"));
+            Assert.False(ZalvedorServerManager.isConnected);
         });
-        ZalvedorServerManager.isConnected = false;
-        Run("load MainMenu", "frames 2");
-        Assert.Null(GameObject.Find("Gift"));
     }
 
     [Fact]
@@ -249,7 +253,7 @@ public class MenuJobsTests : TestGame
     }
 
     [Fact]
-    public void TheAdSamplesLoadShowAndReportAvailability()
+    public void TheAdSamplesLoadShowReportAvailabilityAndCallTheGamesListeners()
     {
         StartGame();
         Frames(2);
@@ -258,14 +262,17 @@ public class MenuJobsTests : TestGame
 
         Run("load AdColony", "frames 2");
         Assert.Equal("video available", GameObject.Find("Video").renderer.material.mainTexture.name);
-        Run("tap Video");
+        string shown = Logged("tap Video");
+        Assert.Contains("VideoStarted", shown);
+        Assert.Contains("VideoFinished", shown);
         Assert.Contains(PluginLog.Calls, c => c == "[AdColony] Configure YOUR_ADCOLONY_APP_ID YOUR_ADCOLONY_ZONE_ID");
         Assert.Contains(PluginLog.Calls, c => c == "[AdColony] ShowVideoAd YOUR_ADCOLONY_ZONE_ID");
         Run("offline", "frames 1");
         Assert.Equal("video not available", GameObject.Find("Video").renderer.material.mainTexture.name);
 
         Run("load Banners", "frames 2");
-        Assert.Contains(PluginLog.Calls, c => c == "[AdWhirl] createBanner 0,0");
+        Assert.Contains(PluginLog.Calls, c => c == "[AdWhirl] init ADWHIRL_ANDROID_ID");
+        Assert.Contains(PluginLog.Calls, c => c == "[AdWhirl] createBanner 160,910");
 
         Run("online", "load AdMob", "frames 2");
         Assert.NotNull(GameObject.Find("Show"));

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Works out the banner publisher ID for this build's category and platform. It also works out
-/// where a 320x50 banner would sit on screen.
+/// Works out the banner publisher ID for this build's category and platform and where a 320x50
+/// banner sits on screen, then starts AdWhirl with that ID and creates the banner there.
 /// </summary>
 public class BannerManagerZalvedor : MonoBehaviour {
 	
@@ -93,5 +93,8 @@ public class BannerManagerZalvedor : MonoBehaviour {
 
 			if(invertPosition)
 				actualBannerPosition /= 2;
+
+		AdWhirlBinding.init(publisherId);
+		AdWhirlBinding.createBanner(actualBannerPosition.x, actualBannerPosition.y);
 	}
 }

@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Asks the game's server (Rank.GetServerURL) for its data when Rank says a refresh is due. The
-/// request runs on an object of its own, made on first use and kept across scene loads.
+/// Asks the game's server (Rank.GetServerURL) for its data when Rank says a refresh is due, and
+/// after an answer schedules the next refresh. The request runs on an object of its own, made on
+/// first use and kept across scene loads.
 /// </summary>
 public class ZalvedorServerManager : MonoBehaviour {
 
@@ -17,6 +18,11 @@ public class ZalvedorServerManager : MonoBehaviour {
 	/// The last successful request brought a non-empty answer.
 	/// </summary>
 	public static bool hasData = false;
+
+	/// <summary>
+	/// Hours from a successful request to the next one.
+	/// </summary>
+	public float refreshHours = 24;
 
 	private static ZalvedorServerManager _instance = null;
 
@@ -51,6 +57,8 @@ public class ZalvedorServerManager : MonoBehaviour {
 
 		isConnected = string.IsNullOrEmpty(www.error);
 		hasData = isConnected && !string.IsNullOrEmpty(www.text);
-		Rank.ResetTimeServerRefresh();
+		// A failed request leaves the refresh due, so the next menu visit asks again.
+		if (isConnected)
+			Rank.SetTimeServerRefresh(refreshHours);
 	}
 }
