@@ -130,6 +130,20 @@ public static class Program
     }
 
     /// <summary>
+    /// A prop that the Controller spawned and that is not parked (its Prop off), or a projectile
+    /// above the river and ahead of the camera.
+    /// </summary>
+    static bool InSight(GameObject o)
+    {
+        var prop = o.GetComponent<Prop>();
+        if (prop != null)
+            return prop.enabled && o.transform.parent != null && o.transform.parent.name == "Props";
+        bool projectile = o.GetComponent<ArrowProjectile>() != null || o.GetComponent<SpikeBallProjectile>() != null
+            || o.GetComponent<RockProjectile>() != null;
+        return projectile && o.transform.position.y > -0.5f && o.transform.position.z > Camera.main.transform.position.z;
+    }
+
+    /// <summary>
     /// What the screen would show: the scene, the Score counters, the dragon's place, life and
     /// theme, where each prop and projectile is, the active texts and the GUI.
     /// </summary>
@@ -147,11 +161,7 @@ public static class Program
         if (dragon != null && meter != null)
             text.AppendLine("dragon: x " + dragon.transform.position.x.ToString("0.00")
                 + " life " + (meter.transform.localScale.y * 100).ToString("0") + "% theme " + ThemeManager.getCurrentTheme());
-        // Parked props (their Prop off) and projectiles under the river or behind the camera are out
-        // of sight.
-        text.AppendLine("props (x,z): " + string.Join(", ", active.Where(o => o.GetComponent<Prop>() != null && o.GetComponent<Prop>().enabled
-                && o.transform.parent != null && o.transform.parent.name == "Props" || o.transform.position.y > -0.5f
-                && o.transform.position.z > Camera.main.transform.position.z && (o.GetComponent<ArrowProjectile>() != null || o.GetComponent<SpikeBallProjectile>() != null || o.GetComponent<RockProjectile>() != null))
+        text.AppendLine("props (x,z): " + string.Join(", ", active.Where(InSight)
             .Select(o => o.name.Replace("(Clone)", "") + " " + o.transform.position.x.ToString("0.00") + "," + o.transform.position.z.ToString("0.0"))));
         foreach (var o in active)
         {
