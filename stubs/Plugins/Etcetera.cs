@@ -11,7 +11,7 @@ public static class EtceteraAndroid
     public static void showAlert(string title, string message, string positiveButton, string negativeButton = null)
     {
         HostOpenAlert = negativeButton == null ? new[] { positiveButton } : new[] { positiveButton, negativeButton };
-        PluginLog.Add("Etcetera", "showAlert " + title + ": " + message + " [" + positiveButton + (negativeButton == null ? "" : "|" + negativeButton) + "]");
+        PluginLog.Add("Etcetera", "showAlert " + title + ": " + message + " [" + string.Join("|", HostOpenAlert) + "]");
     }
 
     public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool isAmazonAppStore)
