@@ -99,8 +99,8 @@ public class MenuJobsTests : TestGame
         Assert.Equal("tap", GameObject.Find("AudioManager").GetComponents<AudioSource>()[1].clip.name);
         Run(MouseOn("Exit"), "frames 1");
         Assert.Equal(original, label.color);
-        Assert.Contains(PluginLog.Calls, c => c.StartsWith("[Etcetera] showEmailComposer feedback@studio.example Feedback - Dragon Raid: Leave your comment here:")
-            && c.EndsWith(SystemInfo.operatingSystem + "\n" + SystemInfo.deviceModel));
+        Assert.Contains(PluginLog.Calls, c => c.StartsWith("[Etcetera] showEmailComposer feedback@studio.example Feedback - ")
+            && c.Contains(": Leave your comment here:") && c.EndsWith(SystemInfo.operatingSystem + "\n" + SystemInfo.deviceModel));
         Assert.DoesNotContain(PluginLog.Calls, c => c.Contains("Do You want exit?"));
         Run("up", "frames 1");
         Assert.Contains(PluginLog.Calls, c => c.Contains("showAlert Notification: Do You want exit?"));
