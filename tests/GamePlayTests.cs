@@ -117,6 +117,15 @@ public class GamePlayTests : TestGame
         Assert.True(Score.Get() < points + 3);
         Frames(40);
         Assert.Null(house.GetComponentInChildren<ScoreIndicator>());
+
+        // The water dragon aims at the finger: fire sent sideways makes no way ahead, and once it
+        // is released the next one still comes.
+        ThemeManager.buyWaterDragon(true);
+        ThemeManager.toggleCurrentDragonAndTheme();
+        Run("load GamePlay", "frames 2");
+        Untouchable();
+        Run("mouse 639 1", "down", "frames 200");
+        Assert.NotEmpty(Object.FindObjectsOfType(typeof(FireProjectile)));
     }
 
     [Fact]
@@ -182,7 +191,7 @@ public class GamePlayTests : TestGame
     /// <summary>
     /// Has the Controller spawn that power-up next frame and puts it on the dragon.
     /// </summary>
-    void PickUp(int powerup)
+    Powerup PickUp(int powerup)
     {
         powerups = powerups ?? Controller.powerupPrefab;
         Controller.powerupPrefab = new[] { powerups[powerup] };
@@ -192,6 +201,7 @@ public class GamePlayTests : TestGame
         var pickup = Controller.propsParent.GetComponentsInChildren<Powerup>().Last();
         pickup.transform.position = Dragon.transform.position;
         Frames(2);
+        return pickup;
     }
 
     [Fact]
@@ -200,9 +210,14 @@ public class GamePlayTests : TestGame
         ToGamePlay();
         Dragon.SendMessage("Hit", 50f);
         Frames(5);
-        PickUp(0);
+        var health = PickUp(0);
         Assert.Equal(0.7f, Dragon.GetHPPercent(), 3);
         Assert.Equal("Health", TextOf("LogHUD"));
+        // The picked power-up goes back to the pool only when its pickup tween ends.
+        var pool = Field<System.Collections.Generic.Dictionary<Transform, System.Collections.Generic.List<Transform>>>(Controller, "stack");
+        Assert.DoesNotContain(pool.Values, s => s.Contains(health.transform));
+        Frames(15);
+        Assert.Contains(pool.Values, s => s.Contains(health.transform));
         PickUp(1);
         Assert.Equal(1f, Dragon.GetHPPercent(), 3);
         PickUp(2);

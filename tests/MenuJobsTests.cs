@@ -76,6 +76,11 @@ public class MenuJobsTests : TestGame
         try { ToMainMenu(); }
         finally { Environment.SetEnvironmentVariable("GAME_LANGUAGE", null); }
         Assert.Equal(play, TextOf("Play/Label"));
+        var label = new GameObject("GUI label").AddComponent<GUIText>();
+        label.text = "Play";
+        label.gameObject.AddComponent<TextLang>();
+        Assert.DoesNotContain("Exception", Logged("frames 1"));
+        Assert.Equal(play, label.text);
         // The Portuguese picture is the 4x4 placeholder in Resources/Languages/Portuguese.
         Texture logo = GameObject.Find("Logo").renderer.material.mainTexture;
         Assert.Equal(language == "Portuguese", logo.width == 4);
@@ -127,6 +132,9 @@ public class MenuJobsTests : TestGame
         Assert.Equal("MainMenu", Application.loadedLevelName);
         FramesUntilScene("Ranking", 40);
         Assert.Equal("Ranking", Application.loadedLevelName);
+        TransitionManager.GoToScene(string.Empty);
+        FramesUntilScene("Splash", 60);
+        Assert.Equal("Splash", Application.loadedLevelName);
     }
 
     [Fact]
@@ -138,7 +146,7 @@ public class MenuJobsTests : TestGame
         Assert.True(Find<MenuBGDragonImage>().MenuNormalDragonFlame.emit);
 
         ThemeManager.buyWaterDragon(true);
-        PlayerPrefs.SetInt("LastChosenDragon", 2);
+        ThemeManager.toggleCurrentDragonAndTheme();
         SetStatic(typeof(ThemeManager), "_instance", null);
         Run("load MainMenu", "frames 40");
         Assert.Equal(0, GameObject.Find("NormalDragonPicture").renderer.material.color.a, 2);
@@ -306,7 +314,7 @@ public class MenuJobsTests : TestGame
 
             string folder = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server");
             StandInServer.Start(Port, Scenes.ConfigPassword, "another salt", System.IO.Path.Combine(folder, "config.txt"), folder);
-            Assert.Contains("403", Logged(ReadConfig));
+            Assert.Contains("403", Logged("tap 60 925", "frames 2"));
             Assert.DoesNotContain(GUI.HostDrawn, d => d.Contains("newsText"));
         });
     }

@@ -212,8 +212,8 @@ public class Controller : MonoBehaviour {
                     else
                     {
                         // For example, with score 1000 and velocity 5 this is the initial value +
-                        // 0.1 + 0.05.
-                        SpikyBallCurrentProbability = SpikyBallInitialProbability + SpikyBallScoreFactor * Score.Get() + SpikyBallSpeedFactor * player.Velocity;
+                        // 0.1 + 0.05, at most the maximum.
+                        SpikyBallCurrentProbability = Mathf.Min(SpikyBallMaxProbability, SpikyBallInitialProbability + SpikyBallScoreFactor * Score.Get() + SpikyBallSpeedFactor * player.Velocity);
                     }
 
                     score_last_time_earned += Time.deltaTime;

@@ -309,6 +309,8 @@ public class Dragon : MonoBehaviour {
 		// stop.
 		if(hp <= 0) {
 			DragonMaterial.color = OriginalDragonMaterialColor;
+			current_particle_emitter.emit = false;
+			flameSound.Stop();
 			return;
 		}
 		
@@ -495,6 +497,9 @@ public class Dragon : MonoBehaviour {
 	/// Returns a projectile to the pool. Flame may reactivate it on a later frame.
 	/// </summary>
 	public void ReleaseProjectile(Transform projectile) {
+		// A released projectile no longer moves, so it can't hold back the next one.
+		if(projectile == lastFireProjectile)
+			lastFireProjectile = null;
 		projectile.gameObject.SetActiveRecursively(false);
 		projectiles.Add(projectile);
 	}

@@ -34,10 +34,12 @@ public class InternetConfigSample : MonoBehaviour {
 	Rect box1 = new Rect (5, 80, 600, 400);
 	string  txtResult = string.Empty;
 	void OnGUI(){
-		if (GUI.Button (btn1, "Read Config"))
+		if (GUI.Button (btn1, "Read Config")) {
+			txtResult = string.Empty;
 			StartCoroutine ( iConfig.GetConfig ());
+		}
 		if (iConfig.isDone) {
-			// The stream reads once; later frames show the text kept from the first read.
+			// The stream reads once; later frames show the text kept from that read until the next press.
 			if (txtResult == string.Empty)
 				txtResult = new StreamReader(iConfig.config).ReadToEnd ();
 			GUI.Box(box1,txtResult);

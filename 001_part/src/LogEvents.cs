@@ -171,6 +171,7 @@ public class LogEvents {
         } else if (score > score_way_too_high) {
             grain = evtprmv_game_score_way_too_high;
         } else {
+            makeScoreGranularity(ref grain, score, -1, 0);
             makeScoreGranularity(ref grain, score, 0, 100);
             makeScoreGranularity(ref grain, score, 100, 500);
             makeScoreGranularity(ref grain, score, 500, big_score_granularity);

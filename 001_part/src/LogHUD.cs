@@ -14,6 +14,7 @@ public class LogHUD : MonoBehaviour
 	}
 	
 	public void Log(string logText) {
+		StopCoroutine("LogCo");
 		StartCoroutine("LogCo", logText);
 	}
 	

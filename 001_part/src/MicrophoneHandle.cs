@@ -73,7 +73,9 @@ public class MicrophoneHandle : MonoBehaviour {
 		//-----
 		int mincaps;
 		int maxcaps;
-		Microphone.GetDeviceCaps( MicsList[0], out mincaps, out maxcaps);
+		Microphone.GetDeviceCaps( TargetMicrophone, out mincaps, out maxcaps);
+		// 0 and 0 mean the device takes any frequency.
+		if (maxcaps > 0) Frequency = Mathf.Clamp(Frequency, mincaps, maxcaps);
 		
 		audio.loop = true;
 		audio.playOnAwake = false;

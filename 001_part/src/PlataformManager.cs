@@ -20,7 +20,7 @@ public class PlataformManager : MonoBehaviour {
 				_instance = FindObjectOfType(typeof(PlataformManager)) as PlataformManager;
 				
 				if (_instance == null) {
-					GameObject obj = Instantiate(new GameObject ()) as GameObject;
+					GameObject obj = new GameObject ();
 					obj.name = "AUTO PlataformMng";
 					_instance = obj.AddComponent<PlataformManager>();
 					

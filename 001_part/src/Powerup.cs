@@ -77,8 +77,6 @@ public class Powerup : MonoBehaviour {
 		iTween.MoveBy(gameObject,Vector3.up,pickupTime);
 		iTween.FadeTo(gameObject,0,pickupTime);
 		iTween.ScaleBy(gameObject, iTween.Hash("amount", Vector3.one * 2, "time", pickupTime, "oncomplete", "OnPickedComplete", "oncompletetarget", gameObject));
-	
-		OnPickedComplete();
 		
 		// Log description
 		LogHUD logHub = (LogHUD) FindObjectOfType(typeof(LogHUD));

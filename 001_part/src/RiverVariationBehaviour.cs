@@ -20,9 +20,9 @@ public class RiverVariationBehaviour : MonoBehaviour
         if (AllowRiverVariations == true)
 	        if ((offset.y == 0 || offset.y < 0.005f) )
 	        {
-                // Random.value in [0,1] maps to indexes 0 to Length-1; a value of exactly 0 gives
-                // index -1.
-                Transform temp = (Transform)Instantiate(variations[Mathf.CeilToInt(Random.value * variations.Length) - 1]);
+                // Random.value in [0,1] maps to indexes 0 to Length-1; a value of exactly 0 takes
+                // index 0.
+                Transform temp = (Transform)Instantiate(variations[Mathf.Max(0, Mathf.CeilToInt(Random.value * variations.Length) - 1)]);
                 instantiatedVariations.Add(temp);
                 temp.parent = transform;
                 // Fixed local height keeps decorations on the river surface.

@@ -20,10 +20,10 @@ public class SceneryPropsController : MonoBehaviour {
 		else
 		{
 			// get an array of all the themed objects
-			LeftSideThemedObjects = LeftSideProps.GetComponentsInChildren<SetGameThemeMaterial>();
-			// Collected once in Start; props added later, or inactive at this point, are not
+			LeftSideThemedObjects = LeftSideProps.GetComponentsInChildren<SetGameThemeMaterial>(true);
+			// Collected once in Start, inactive ones included; props added later are not
 			// rechecked.
-			RightSideThemedObjects = RightSideProps.GetComponentsInChildren<SetGameThemeMaterial>();
+			RightSideThemedObjects = RightSideProps.GetComponentsInChildren<SetGameThemeMaterial>(true);
 		}
 	}
 

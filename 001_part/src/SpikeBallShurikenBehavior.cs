@@ -14,6 +14,6 @@ public class SpikeBallShurikenBehavior : MonoBehaviour
 	void Update () 
     {
         // This is making the shuriken don't rotate with the object.
-        transform.localEulerAngles = new Vector3(transform.eulerAngles.x, 0, 0);
+        transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 0, 0);
 	}
 }

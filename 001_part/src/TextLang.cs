@@ -23,7 +23,7 @@ public class TextLang : MonoBehaviour {
 		if(guiText != null){
             guiText.text = TextManager.GetText(guiText.text);
             guiText.font = TextManager.GetDefaultFont(guiText.font);
-            guiText.renderer.material = TextManager.GetDefaultFontMat(guiText.renderer.material);
+            guiText.material = TextManager.GetDefaultFontMat(guiText.material);
         }
 	}
 }

@@ -131,7 +131,7 @@ public class ThemeManager {
 	}
 
 	/// <summary>
-	/// Flips between the two dragon and theme pairs; nothing is saved here.
+	/// Flips between the two dragon and theme pairs and saves the new dragon.
 	/// </summary>
 	private DragonsTypes impToggleCurrentDragonAndTheme()
 	{
@@ -145,6 +145,7 @@ public class ThemeManager {
 			instance.current_theme = Themes.Medieval;
 			instance.current_dragon = DragonsTypes.NormalDragon;
 		}
+		instance.impSaveCurrentDragon();
 		
 		return instance.current_dragon;
 	}
@@ -160,6 +161,7 @@ public class ThemeManager {
 	public static void SetCurrentDragon(DragonsTypes type) {
 		// Changes only the dragon, so the theme may no longer match it.
 		instance.CurrentDragon = type;
+		instance.impSaveCurrentDragon();
 	}
 	
 	public static DragonsTypes toggleCurrentDragonAndTheme()

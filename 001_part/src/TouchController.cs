@@ -26,7 +26,7 @@ public class TouchController : MonoBehaviour {
                 _instance = FindObjectOfType( typeof( TouchController)) as TouchController;
                 
                 if (_instance == null) {
-                    GameObject go = Instantiate( new GameObject()) as GameObject;
+                    GameObject go = new GameObject();
 					go.name = defaultName;
                     _instance = go.AddComponent<TouchController>();
                 }

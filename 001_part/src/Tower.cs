@@ -67,7 +67,7 @@ public class Tower : MonoBehaviour
                 currentArrow.gameObject.SetActiveRecursively(false);
 		}
 
-		// Update reads player.Velocity; a missing player is only logged.
+		// Update reads player.Velocity; a missing player is logged, and the tower never shoots.
 		player = (Player) FindObjectOfType(typeof(Player));
 		if (player == null) Debug.LogError("Error [Tower]: No player found in scene.");
 		CachedBuilding = gameObject.GetComponent<Building>();
@@ -75,7 +75,7 @@ public class Tower : MonoBehaviour
 	
 	void Update () {
 		// A burned tower stops shooting until Respawn.
-		if (destroyed) return;
+		if (destroyed || player == null) return;
 		if (shoot) {
 			if (transform.position.z < shootDistance + player.Velocity * PlayerVelocityDistanceMultiplier) {
 				// Cleared so each spawn fires at most one volley.
@@ -111,7 +111,7 @@ public class Tower : MonoBehaviour
                 {
                     // Triple towers always shoot arrows. Single towers pick a spiky ball with the
                     // controller's probability, so 0.25 means about one shot in four.
-                    bool spikyball = (UnityEngine.Random.Range(0f, 1f) < CachedBuilding.controller.SpikyBallCurrentProbability);
+                    bool spikyball = spiky_balls.Count > 0 && (UnityEngine.Random.Range(0f, 1f) < CachedBuilding.controller.SpikyBallCurrentProbability);
                 if (spikyball)
                 {
                     Transform aux = spiky_balls[0];
@@ -153,7 +153,7 @@ public class Tower : MonoBehaviour
 	void OnDestroy() {
 		// Projectiles were instantiated without a parent, so they are destroyed here together with
 		// the tower.
-		if (spiky_balls[0] != null)
+		if (spiky_balls.Count > 0 && spiky_balls[0] != null)
 			Destroy(spiky_balls[0].gameObject);
 		if (arrows[0] != null)
 			Destroy(arrows[0].gameObject);

@@ -14,7 +14,7 @@ public class TransitionManager : MonoBehaviour {
 				_instance = GameObject.FindObjectOfType(typeof(TransitionManager)) as TransitionManager;
 				
 				if (_instance == null) {
-					GameObject go = Instantiate (new GameObject ()) as GameObject;
+					GameObject go = new GameObject ();
 					go.name = defaultName;
 					_instance = go.AddComponent<TransitionManager>();
 					DontDestroyOnLoad(go);
@@ -40,7 +40,7 @@ public class TransitionManager : MonoBehaviour {
 	public static void GoToScene(string sceneName, bool force) {
 		if(!force) {
 			if(Application.loadedLevelName == sceneName || 
-			   (sceneName == string.Empty && Application.loadedLevel != 0)) {
+			   (sceneName == string.Empty && Application.loadedLevel == 0)) {
 				return;
 			}
 		}
