@@ -16,7 +16,7 @@ namespace UnityEngine {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         static readonly string[] extensions = { ".txt", ".json", ".xml", ".bytes", ".png", ".jpg", ".wav" };
 
-        // The Resources folder; by default the first 001_part/Resources found walking up from the
+        // The Resources folder; by default the one beside Game.csproj, found walking up from the
         // current directory, then from the program's directory.
         public static string HostRoot {
             get { return root ?? (root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppDomain.CurrentDomain.BaseDirectory)); }
@@ -62,8 +62,8 @@ namespace UnityEngine {
 
         static string FindRoot(string dir) {
             for (; dir != null; dir = Path.GetDirectoryName(dir)) {
-                string candidate = Path.Combine(dir, "001_part", "Resources");
-                if (Directory.Exists(candidate)) return candidate;
+                string candidate = Path.Combine(dir, "Resources");
+                if (File.Exists(Path.Combine(dir, "Game.csproj")) && Directory.Exists(candidate)) return candidate;
             }
             return null;
         }
