@@ -370,22 +370,22 @@ public class Dragon : MonoBehaviour {
 		
 		// Moves by velocity times shunt per second, then clamps to the range -limits to limits.
 		// E.g. velocity 1 and shunt 0.1 at 60 fps move about 0.0017 per frame.
-		Vector3 il = transform.position;
-		il.x += sidesVelocity * shunt * Time.deltaTime;
-		il.x = Mathf.Min(limits,il.x);
-		il.x = Mathf.Max(-limits, il.x);
-		transform.position = il;
+		Vector3 position = transform.position;
+		position.x += sidesVelocity * shunt * Time.deltaTime;
+		position.x = Mathf.Min(limits,position.x);
+		position.x = Mathf.Max(-limits, position.x);
+		transform.position = position;
 		
 		if(flamming) {
-			float sin = 0;
+			float angle = 0;
 			// Only the water dragon aims. Its x, taken as -1..1, is projected to screen pixels,
 			// e.g. x 0 on a 960-wide screen gives 480, and the flame is angled toward the touch
 			// point.
 			if(ThemeManager.getCurrentDragon() == DragonsTypes.WaterDragon && fireDirection != Vector2.zero) {
 				float playerUIProjection = (transform.position.x + 1.0f) / 2.0f * Screen.width;
-				sin = Mathf.Atan((fireDirection.x - playerUIProjection) / (fireDirection.y));
+				angle = Mathf.Atan((fireDirection.x - playerUIProjection) / (fireDirection.y));
 			}
-			Vector3 flameDirectionVelocity = new Vector3(Mathf.Sin(sin), 0, Mathf.Cos(sin)) * fireVelocity;
+			Vector3 flameDirectionVelocity = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle)) * fireVelocity;
 			// StartFlame runs only on the first frame of a burst. Flame runs on every firing
 			// frame.
 			if(!wasFlamming) 

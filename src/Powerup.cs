@@ -79,8 +79,8 @@ public class Powerup : MonoBehaviour {
 		iTween.ScaleBy(gameObject, iTween.Hash("amount", Vector3.one * 2, "time", pickupTime, "oncomplete", "OnPickedComplete", "oncompletetarget", gameObject));
 		
 		// Log description
-		LogHUD logHub = (LogHUD) FindObjectOfType(typeof(LogHUD));
-		logHub.Log(PowerupName);
+		LogHUD logHud = (LogHUD) FindObjectOfType(typeof(LogHUD));
+		logHud.Log(PowerupName);
 	}
 	
 	void OnPickedComplete()

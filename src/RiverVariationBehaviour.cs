@@ -22,11 +22,11 @@ public class RiverVariationBehaviour : MonoBehaviour
 	        {
                 // Random.value in [0,1] maps to indexes 0 to Length-1; a value of exactly 0 takes
                 // index 0.
-                Transform temp = (Transform)Instantiate(variations[Mathf.Max(0, Mathf.CeilToInt(Random.value * variations.Length) - 1)]);
-                instantiatedVariations.Add(temp);
-                temp.parent = transform;
+                Transform variation = (Transform)Instantiate(variations[Mathf.Max(0, Mathf.CeilToInt(Random.value * variations.Length) - 1)]);
+                instantiatedVariations.Add(variation);
+                variation.parent = transform;
                 // Fixed local height keeps decorations on the river surface.
-                temp.localPosition = new Vector3(temp.localPosition.x, 1.039f, temp.localPosition.z);
+                variation.localPosition = new Vector3(variation.localPosition.x, 1.039f, variation.localPosition.z);
 	        
 	        }
 

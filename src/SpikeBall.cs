@@ -12,6 +12,6 @@ public class SpikeBall : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Reapplies the starting rotation every frame, overriding any rotation set elsewhere.
-		transform.eulerAngles = new Vector3(inspector_euler_angles.x,inspector_euler_angles.y,inspector_euler_angles.z);
+		transform.eulerAngles = inspector_euler_angles;
 	}
 }

@@ -31,28 +31,28 @@ public class Tower : MonoBehaviour
         {
             // Side arrows turn ±15 degrees and their children turn 10 degrees back, giving the
             // children a net ±5 degrees.
-            float fRoat = 15.0f;
-            float fRoat2 = 10.0f;
-            Transform aux;
-            aux = (Transform)Instantiate(arrow);
-            aux.Rotate(Vector3.forward * fRoat, Space.Self);
-            for (int i = 0; i < aux.GetChildCount(); i++)
+            float sideArrowAngle = 15.0f;
+            float sideArrowChildAngle = 10.0f;
+            Transform sideArrow;
+            sideArrow = (Transform)Instantiate(arrow);
+            sideArrow.Rotate(Vector3.forward * sideArrowAngle, Space.Self);
+            for (int i = 0; i < sideArrow.GetChildCount(); i++)
             {
-                Transform tmp = aux.GetChild(i);
-                tmp.Rotate(Vector3.forward * -fRoat2, Space.Self);
+                Transform child = sideArrow.GetChild(i);
+                child.Rotate(Vector3.forward * -sideArrowChildAngle, Space.Self);
             }
-            arrows.Add(aux);
-            behavior_arrow.Add(aux.GetComponent<ArrowProjectile>());
+            arrows.Add(sideArrow);
+            behavior_arrow.Add(sideArrow.GetComponent<ArrowProjectile>());
 
-            aux = (Transform)Instantiate(arrow);
-            aux.Rotate(Vector3.forward * -fRoat, Space.Self);
-            for (int i = 0; i < aux.GetChildCount(); i++)
+            sideArrow = (Transform)Instantiate(arrow);
+            sideArrow.Rotate(Vector3.forward * -sideArrowAngle, Space.Self);
+            for (int i = 0; i < sideArrow.GetChildCount(); i++)
             {
-                Transform tmp = aux.GetChild(i);
-                tmp.Rotate(Vector3.forward * fRoat2, Space.Self);
+                Transform child = sideArrow.GetChild(i);
+                child.Rotate(Vector3.forward * sideArrowChildAngle, Space.Self);
             }
-            arrows.Add(aux);
-            behavior_arrow.Add(aux.GetComponent<ArrowProjectile>());		
+            arrows.Add(sideArrow);
+            behavior_arrow.Add(sideArrow.GetComponent<ArrowProjectile>());		
         }
 		// Every pooled projectile starts hidden until the tower fires.
 		foreach (var currentArrow in arrows)
@@ -63,8 +63,8 @@ public class Tower : MonoBehaviour
 		else{
 			spiky_balls.Add((Transform)Instantiate(spiky_ball));
 		behavior_spike_ball.Add(spiky_balls[0].GetComponent<SpikeBallProjectile>());
-			foreach (var currentArrow in spiky_balls)
-                currentArrow.gameObject.SetActiveRecursively(false);
+			foreach (var currentBall in spiky_balls)
+                currentBall.gameObject.SetActiveRecursively(false);
 		}
 
 		// Update reads player.Velocity; a missing player is logged, and the tower never shoots.
@@ -114,14 +114,14 @@ public class Tower : MonoBehaviour
                     bool spikyball = spiky_balls.Count > 0 && (UnityEngine.Random.Range(0f, 1f) < CachedBuilding.controller.SpikyBallCurrentProbability);
                 if (spikyball)
                 {
-                    Transform aux = spiky_balls[0];
+                    Transform ball = spiky_balls[0];
 
                     behavior_spike_ball[0].activate();
-                    pos = aux.position;
+                    pos = ball.position;
                     pos.x = transform.position.x;
                     pos.z = transform.position.z;
                     pos = pos + offset;
-                    aux.position = pos;
+                    ball.position = pos;
                     behavior_spike_ball[0].projectileAim();
                 }
                 else

@@ -3,17 +3,17 @@ using UnityEngine;
 public class UVProp : MonoBehaviour {
 	public Player player;
 	
-	private float y;
-	private float ty;
-	private float incy;
+	private float length;
+	private float textureScale;
+	private float lengthPerTexture;
 		
 	void Start () 
 	{
 		player = (Player)FindObjectOfType(typeof(Player));
 	
-		y = renderer.bounds.size.z;
-		ty = renderer.material.mainTextureScale.y;
-		incy = y / ty;
+		length = renderer.bounds.size.z;
+		textureScale = renderer.material.mainTextureScale.y;
+		lengthPerTexture = length / textureScale;
 	
 		Vector2 texcoord = renderer.material.mainTextureOffset;
 		texcoord.y = 0f;
@@ -22,13 +22,10 @@ public class UVProp : MonoBehaviour {
 	
 	void Update () 
 	{
-		float v = player.Velocity;
-		float t = v * Time.deltaTime;
-		float s = t / incy;
-		Vector2 d = renderer.material.mainTextureOffset;
+		Vector2 offset = renderer.material.mainTextureOffset;
 		
-		d.y += s;
-		d.y -= (int)d.y;
-		renderer.material.mainTextureOffset = d;
+		offset.y += player.Velocity * Time.deltaTime / lengthPerTexture;
+		offset.y -= (int)offset.y;
+		renderer.material.mainTextureOffset = offset;
 	}
 }
