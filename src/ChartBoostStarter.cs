@@ -67,7 +67,7 @@ public class ChartBoostStarter : MonoBehaviour
 	public static bool ShouldShowAtMainMenu()
 	{
 	/*     INICIO CHARTBOOST   Interval For Main Menu Below */
-		MMCount--;;	
+		MMCount--;	
 		// Shows when the count runs out or the deadline passes. With count 3, the third call
 		// returns true; with count 0 or less, every call does.
 		if(MMCount <= 0 || Time.realtimeSinceStartup > MMTime)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EtceteraBindingZalvedor : MonoBehaviour
 {
-	public static void showAlertWithTitleMessageAndButton (string title, string messsage, string buttonTitle)
+	public static void showAlertWithTitleMessageAndButton (string title, string message, string buttonTitle)
 	{
 		PlataformTarget mPlataformTarget = PlataformManager.getPlataformTarget ();
         
@@ -12,11 +12,11 @@ public class EtceteraBindingZalvedor : MonoBehaviour
 			break;
         
 		case PlataformTarget.ANDROID:	
-			EtceteraAndroid.showAlert (title, messsage, buttonTitle);
+			EtceteraAndroid.showAlert (title, message, buttonTitle);
 			break;
         
 		case PlataformTarget.EDITOR:
-			Debug.Log (title + ": " + messsage);
+			Debug.Log (title + ": " + message);
 			break;
 		}
 	}

@@ -51,7 +51,7 @@ public class InternetConfig{
 		
 		if (www.error == null) {
 			Debug.Log (www.text);
-			encText = www.text.TrimStart (new char[]{}).TrimEnd (new char[]{});
+			encText = www.text.Trim ();
 			hasError = false;
 		}else {
 			Debug.LogError("POST: ERROR: " + www.error);
@@ -64,8 +64,7 @@ public class InternetConfig{
 		System.Text.Encoding byteEncoder = System.Text.Encoding.Default;
 		string fullPassword = CalculateMD5Hash (iConfigSetup.password + GetVerificationCode());
 		byte[] rijnKey = byteEncoder.GetBytes (fullPassword);
-		Stream dec = DecryptStringFromBase64 (encText, rijnKey);
-		_config = dec;
+		_config = DecryptStringFromBase64 (encText, rijnKey);
 	}
 
 	#region helpers
@@ -95,7 +94,7 @@ public class InternetConfig{
 	{
 		if (key == null || key.Length <= 0)       
 			throw new System.ArgumentNullException("key");
-		Stream tr2;
+		Stream decrypted;
 		using (RijndaelManaged rijAlg = new RijndaelManaged())
 		{
 			rijAlg.BlockSize = 256;
@@ -108,10 +107,10 @@ public class InternetConfig{
 			MemoryStream msDecrypt = new MemoryStream (System.Convert.FromBase64String (cipherText));
 			CryptoStream csDecrypt = new CryptoStream (msDecrypt, decryptor, CryptoStreamMode.Read);
 				
-			tr2 = csDecrypt;
+			decrypted = csDecrypt;
 		}
 		
-		return tr2;
+		return decrypted;
 	}
 	
 	string 		strConfig = string.Empty;

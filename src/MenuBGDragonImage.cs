@@ -49,11 +49,10 @@ public class MenuBGDragonImage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same switch as Start but without the null checks. The parameter named theme takes a dragon
-	/// type.
+	/// Same switch as Start but without the null checks.
 	/// </summary>
-	public void switchDragon(DragonsTypes theme){
-		switch (theme) {
+	public void switchDragon(DragonsTypes dragon){
+		switch (dragon) {
 		case DragonsTypes.NormalDragon:
 			iTween.FadeTo (MenuBGNormalDragon, iTween.Hash ("alpha", 1, "time",1f,"delay",0f,"easetype",iTween.EaseType.easeOutExpo));
 			iTween.FadeTo (MenuBGWaterDragon, iTween.Hash ("alpha", 0, "time",1f,"delay",0f,"easetype",iTween.EaseType.easeOutExpo));

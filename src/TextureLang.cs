@@ -19,10 +19,10 @@ public class TextureLang : MonoBehaviour {
 			if(tex != null){
 				// Loads Resources/Languages/<language>/<texture name>. If that file is missing,
 				// the original texture is kept.
-				string cScript = "Languages/" + language+"/"+tex.name ;
-                Texture auxText = (Texture)Resources.Load(cScript, typeof(Texture));
-                if(auxText != null)
-                    renderer.material.mainTexture = auxText;
+				string path = "Languages/" + language+"/"+tex.name ;
+                Texture localizedTexture = (Texture)Resources.Load(path, typeof(Texture));
+                if(localizedTexture != null)
+                    renderer.material.mainTexture = localizedTexture;
 			}
 		}
 		

@@ -128,7 +128,7 @@ public class TouchController : MonoBehaviour {
     }
     #endregion
     
-    #region Totuch Processor Management
+    #region Touch Processor Management
     public static void AddTouchProcessor( int priority, Type type) {
         if (HasTouchProcessor(type)) {
             return;
